@@ -1,0 +1,133 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace NinjaGuardian
+{
+    public class HellSceneryDraw : DrawModule
+    {
+        int numberOfTiles;
+        Vector2 positionToDraw;
+        float movementRate;
+        int numberOfImages;
+
+        int[] image;
+        int frameWidth;
+        Rectangle frame, frame2;
+
+
+        public HellSceneryDraw(SceneItem owner, Texture2D sprite, float movementRate, int numberOfImages) : base(owner, sprite)
+        {
+            positionToDraw = owner.Position;
+            Depth = .99f;
+            if (Globals.LevelDirection == LevelDirection.Up || 
+                Globals.LevelDirection == LevelDirection.Down ||
+                Globals.LevelDirection == LevelDirection.Still)
+            {
+                numberOfTiles = 720 / sprite.Height + 2;
+                positionToDraw.X = (float)owner.PositionX;
+            }
+            else
+            {
+                numberOfTiles = 1280 / sprite.Width + 2;
+                positionToDraw.Y = 75f;
+            }
+            this.movementRate = MathHelper.Clamp(movementRate, 0, 1);
+            this.numberOfImages = numberOfImages;
+            image = new int[numberOfTiles];
+            frameWidth = sprite.Width / numberOfImages;
+            frame = new Rectangle(0, 0, frameWidth, sprite.Height);
+            frame2 = new Rectangle(0, 0, frameWidth, sprite.Height);
+            for (int i = 0; i < numberOfTiles; i++)
+            {
+                image[i] = (int)(Globals.Random.NextDouble() * numberOfImages);
+            }
+        }
+
+        public HellSceneryDraw(SceneItem owner, Texture2D sprite, float movementRate)
+            : base(owner, sprite)
+        {
+            positionToDraw = owner.Position;
+            Depth = .99f;
+            if (Globals.LevelDirection == LevelDirection.Up ||
+                Globals.LevelDirection == LevelDirection.Down ||
+                Globals.LevelDirection == LevelDirection.Still)
+            {
+                numberOfTiles = 720 / sprite.Height + 2;
+                positionToDraw.X = (float)owner.PositionX;
+            }
+            else
+            {
+                numberOfTiles = 1280 / sprite.Width + 2;
+                positionToDraw.Y = 75f;
+            }
+            this.movementRate = MathHelper.Clamp(movementRate, 0, 1);
+            this.numberOfImages = 1;
+            image = new int[numberOfTiles];
+            frameWidth = sprite.Width / numberOfImages;
+            frame = new Rectangle(0, 0, frameWidth, sprite.Height);
+            frame2 = new Rectangle(0, 0, frameWidth, sprite.Height);
+
+            for (int i = 0; i < numberOfTiles; i++)
+            {
+                image[i] = (int)(Globals.Random.NextDouble() * numberOfImages);
+            }
+        }
+
+        public override void Draw(GameTime gameTime)
+        {
+            if (Globals.LevelDirection == LevelDirection.Up || Globals.LevelDirection == LevelDirection.Down)
+            {
+                float nPosition;
+                if (-Globals.Ninja.PositionY < Globals.LevelLength)
+                {
+                    nPosition = (float)Globals.Ninja.PositionY;
+                }
+                else
+                {
+                    nPosition = -Globals.LevelLength;
+                }
+
+                float start = (-nPosition * movementRate) % (sprite.Height);
+
+                for (int t = -1; t < numberOfTiles-1; t++)
+                {
+                    int index = (int)Math.Abs((nPosition * movementRate) / sprite.Height + t + 1) % numberOfTiles;
+                    frame.X = (frameWidth * image[index]);
+                    frame2.X = (frameWidth * image[(index + 4) % numberOfTiles]);
+                    positionToDraw.Y = start + t * sprite.Height;
+
+                    Globals.SpriteBatch.Draw(sprite, positionToDraw, frame, blendColorAlpha, MathHelper.ToRadians(owner.AbsolouteRotation), spriteOrigin, scale, mirroring, depth);
+                    Globals.SpriteBatch.Draw(sprite, positionToDraw + Vector2.UnitX * 352, frame2, blendColorAlpha, MathHelper.ToRadians(owner.AbsolouteRotation), spriteOrigin, scale, SpriteEffects.FlipHorizontally, depth);
+                }
+            }
+            else if (Globals.LevelDirection == LevelDirection.Right ||
+                     Globals.LevelDirection == LevelDirection.Left)
+            {
+                float start = (Math.Abs((float)(Globals.Ninja.PositionX * movementRate % (sprite.Height))));
+
+                for (int t = -1; t < numberOfTiles; t++)
+                {
+                    float npos = Globals.Ninja.PositionX;
+                    int index = (int)Math.Abs(npos * (movementRate) / (sprite.Height) + t + 1) % numberOfTiles;
+                    frame.X = (frameWidth * image[index]);
+                    positionToDraw.X = start + t * sprite.Height;
+
+                    Globals.SpriteBatch.Draw(sprite, positionToDraw, frame, blendColorAlpha, MathHelper.ToRadians(owner.AbsolouteRotation), spriteOrigin, scale, mirroring, depth);
+                }
+            }
+            else
+            {
+                float start = 0;
+
+                for (int t = 0; t < numberOfTiles; t++)
+                {
+                    positionToDraw.Y = start + t * sprite.Height;
+
+                    Globals.SpriteBatch.Draw(sprite, positionToDraw, frame, blendColorAlpha, MathHelper.ToRadians(owner.AbsolouteRotation), spriteOrigin, scale, mirroring, depth);
+                    Globals.SpriteBatch.Draw(sprite, positionToDraw + Vector2.UnitX * 352, frame2, blendColorAlpha, MathHelper.ToRadians(owner.AbsolouteRotation), spriteOrigin, scale, SpriteEffects.FlipHorizontally, depth);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace NinjaGuardian
+{
+	public enum LevelDirection
+	{
+		Up, Down, Left, Right, Still
+	}
+}

@@ -1,0 +1,12 @@
+namespace NinjaGuardian
+{
+    public enum MenuType
+    {
+        Main,
+        Campaign,
+        Difficulty,
+        LevelSelect,
+        Options,
+        Volume
+    }
+}

@@ -1,0 +1,12 @@
+namespace NinjaGuardian
+{
+    public enum ProjectileType
+    {
+        FireBall,
+        Lightning,
+        Plasma,
+        Bottle,
+        Lava,
+        DemonlordFireball
+    }
+}

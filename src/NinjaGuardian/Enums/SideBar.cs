@@ -1,0 +1,7 @@
+namespace NinjaGuardian
+{
+	public enum SideBar
+    {
+        Samurai, Demon, Default
+    }
+}

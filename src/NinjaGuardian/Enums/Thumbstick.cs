@@ -1,0 +1,8 @@
+namespace NinjaGuardian
+{
+    public enum Thumbstick
+    {
+        Left,
+        Right
+    }
+}

@@ -1,0 +1,20 @@
+using Microsoft.Xna.Framework.Graphics;
+
+namespace NinjaGuardian
+{
+    public class CloudDrawModule : DrawModule
+    {
+        public CloudDrawModule(SceneItem owner, Texture2D sprite) : base(owner, sprite)
+        {
+        }
+
+        public override void ReceiveMessage(Message message)
+        {
+            object messageInfo;
+
+            messageInfo = message.MessageInfo;
+
+            message.Destroy();
+        }
+    }
+}

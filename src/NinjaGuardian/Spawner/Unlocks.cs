@@ -1,0 +1,10 @@
+namespace NinjaGuardian
+{
+    [System.Serializable]
+    public enum Unlocks
+    {
+        None,
+        Demons,
+        Pirates
+    }
+}
