@@ -51,6 +51,7 @@ namespace NinjaGuardian
             this.horizontalDirection = 1;
             this.updateState = -1;
             this.neckOffset = new Vector2(16f, -8f);
+            this.currentDifficulty = currentDifficulty;
 
             this.numberOfFireballs = DifficultySettings.DemonBossNumFireballs[currentDifficulty];
             this.restTimer = DifficultySettings.NormalStateTimer[currentDifficulty];

@@ -2,7 +2,8 @@ namespace NinjaGuardian
 {
     public enum Room
 	{
-	    Initial,
+	    None,
+	    Initial = None,
 	    GetController,
 	    MainMenu,
 	    TutIntro,

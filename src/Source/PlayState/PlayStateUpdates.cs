@@ -629,10 +629,10 @@ namespace NinjaGuardian
 
             //Draw the page numbers
             offset = new Vector2(200, 612);
-            offset.X -= font.MeasureString((((int)update.GetLeaderboard() + 1).ToString() + " / " + ((int)AllLeaderboardsUpdate.Leaderboard.Count).ToString())).X * 0.5f;
+            offset.X -= font.MeasureString((((int)update.GetLeaderboard() + 1).ToString() + " / " + ((int)Leaderboard.EndlessPirates + 1).ToString())).X * 0.5f;
 
             Globals.SpriteBatch.DrawString(font, (
-                ((int)update.GetLeaderboard() + 1).ToString() + " / " + ((int)AllLeaderboardsUpdate.Leaderboard.Count).ToString()),
+                ((int)update.GetLeaderboard() + 1).ToString() + " / " + ((int)Leaderboard.EndlessPirates + 1).ToString()),
                 offset, color, 0, Vector2.Zero,
                                      1, SpriteEffects.None, .9f);
 

@@ -279,6 +279,16 @@ namespace NinjaGuardian
         #region Constructors
         #region Standard
         /// <summary>
+        /// Creates a new scene item with the given game and position.
+        /// </summary>
+        /// <param name="game"></param>
+        /// <param name="position"></param>
+        public SceneItem(Game game, Vector2 position)
+            : this(game, position, 0f, null)
+        {
+        }
+
+        /// <summary>
         /// Creates a new scene item with the given game and position and rotation.
         /// </summary>
         /// <param name="game"></param>

@@ -1,0 +1,11 @@
+namespace NinjaGuardian
+{
+    public enum DifficultyLevel
+    {
+        NinjaTrainee,
+        Ninja,
+        NinjaAssassin,
+        NinjaMaster,
+        ScreamingNinja
+    }
+}

@@ -1,0 +1,9 @@
+namespace NinjaGuardian
+{
+    public enum GameState
+    {
+        InRoom,
+        Paused,
+        RoomTransition
+    }
+}
