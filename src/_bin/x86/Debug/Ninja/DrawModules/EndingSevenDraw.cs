@@ -1,145 +1,17 @@
-using System;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-
 namespace NinjaGuardian
 {
     /// <summary>
     /// Draws the demon ending's falls penalty and final score, taking the penalty off the total score.
     /// </summary>
-    public class EndingSevenDraw : DrawModule
+    public class EndingSevenDraw : EndingSixDraw
     {
-        SpriteFont font;
-        int fallsPenalty;
-
-        Vector2 textPos1, textPos2, textPos3;
-        string text1, text2, text3;
-        float textTimer;
-
-        int textIndex;
-        float elapsedTime;
-
         public EndingSevenDraw(SceneItem owner, float fadeTime) : base(owner)
         {
-            font = Globals.Content.Load<SpriteFont>("Fonts\\Jenkins");
-
-            fallsPenalty = ScoreKeeper.NumberOfDeaths * -100;
+            int fallsPenalty = ScoreKeeper.NumberOfDeaths * -100;
             ScoreKeeper.TotalScore += fallsPenalty;
 
-            textTimer = fadeTime;
-            textIndex = 0;
-            elapsedTime = 0;
-
-            text1 = "Falls: " + ScoreKeeper.NumberOfDeaths;
-
-            text2 = "Falls Penalty: " + fallsPenalty;
-            text3 = "Final Score: " + ScoreKeeper.TotalScore;
-
-            float middle = 200;
-            float measurement;
-
-            measurement = font.MeasureString(text1).X * 0.5f;
-            textPos1 = new Vector2(middle - measurement, 200);
-
-            measurement = font.MeasureString(text2).X * 0.5f;
-            textPos2 = new Vector2(middle - measurement, 250);
-
-            measurement = font.MeasureString(text3).X * 0.5f;
-            textPos3 = new Vector2(middle - measurement, 300);
-        }
-
-        /// <summary>
-        /// Called to draw the display.
-        /// </summary>
-        public override void Draw(GameTime gameTime)
-        {
-            switch (textIndex)
-            {
-                case 0:
-                    elapsedTime += (float)gameTime.ElapsedGameTime.TotalSeconds;
-
-                    if (elapsedTime > textTimer + 1)
-                    {
-                        textIndex++;
-                        elapsedTime = 0;
-                    }
-                    break;
-
-                case 1:
-                    elapsedTime += (float)gameTime.ElapsedGameTime.TotalSeconds;
-
-                    if (elapsedTime < textTimer)
-                    {
-                        float position = Math.Min(elapsedTime / textTimer, 1);
-                        DrawText(text1, textPos1, position);
-                    }
-                    else
-                    {
-                        DrawText(text1, textPos1, 1);
-                        elapsedTime = 0;
-                        textIndex++;
-                    }
-                    break;
-
-                case 2:
-                    DrawText(text1, textPos1, 1);
-
-                    elapsedTime += (float)gameTime.ElapsedGameTime.TotalSeconds;
-
-                    if (elapsedTime < textTimer)
-                    {
-                        float position = Math.Min(elapsedTime / textTimer, 1);
-                        DrawText(text2, textPos2, position);
-                    }
-                    else
-                    {
-                        DrawText(text2, textPos2, 1);
-                        elapsedTime = 0;
-                        textIndex++;
-                    }
-                    break;
-
-                case 3:
-                    DrawText(text1, textPos1, 1);
-                    DrawText(text2, textPos2, 1);
-
-                    elapsedTime += (float)gameTime.ElapsedGameTime.TotalSeconds;
-
-                    if (elapsedTime < textTimer)
-                    {
-                        float position = Math.Min(elapsedTime / textTimer, 1);
-                        DrawText(text3, textPos3, position);
-                    }
-                    else
-                    {
-                        DrawText(text3, textPos3, 1);
-                        elapsedTime = 0;
-                        textIndex++;
-                    }
-                    break;
-
-                case 4:
-                    DrawText(text1, textPos1, 1);
-                    DrawText(text2, textPos2, 1);
-                    DrawText(text3, textPos3, 1);
-                    break;
-            }
-        }
-
-        private void DrawText(string text, Vector2 position, float alpha)
-        {
-            Globals.SpriteBatch.DrawString(font, text, position,
-                new Color(Color.Red, alpha), 0, spriteOrigin, 1, mirroring, depth);
-
-            //Draw outline of the text in a black font.
-            Globals.SpriteBatch.DrawString(font, text, position + Vector2.One,
-                new Color(Color.Black, alpha), 0, spriteOrigin, 1, mirroring, depth + 0.01f);
-            Globals.SpriteBatch.DrawString(font, text, position - Vector2.One,
-                new Color(Color.Black, alpha), 0, spriteOrigin, 1, mirroring, depth + 0.01f);
-            Globals.SpriteBatch.DrawString(font, text, new Vector2(position.X + 1, position.Y - 1),
-                new Color(Color.Black, alpha), 0, spriteOrigin, 1, mirroring, depth + 0.01f);
-            Globals.SpriteBatch.DrawString(font, text, new Vector2(position.X - 1, position.Y + 1),
-                new Color(Color.Black, alpha), 0, spriteOrigin, 1, mirroring, depth + 0.01f);
+            SetText(fadeTime, "Falls: " + ScoreKeeper.NumberOfDeaths, "Falls Penalty: " + fallsPenalty,
+                "Final Score: " + ScoreKeeper.TotalScore);
         }
     }
 }

@@ -10,7 +10,6 @@ namespace NinjaGuardian
     public class EndingSixDraw : DrawModule
     {
         SpriteFont font;
-        int completionTimeBonus, scoreBeforeBonus;
 
         Vector2 textPos1, textPos2, textPos3;
         string text1, text2, text3;
@@ -21,20 +20,31 @@ namespace NinjaGuardian
 
         public EndingSixDraw(SceneItem owner, float fadeTime) : base(owner)
         {
-            font = Globals.Content.Load<SpriteFont>("Fonts\\Jenkins");
-
-            scoreBeforeBonus = ScoreKeeper.BeginningScore;
-            completionTimeBonus = Math.Max((int)((1f - ScoreKeeper.CompletionTime / 1200f) * 1000f), 0);
+            int completionTimeBonus = Math.Max((int)((1f - ScoreKeeper.CompletionTime / 1200f) * 1000f), 0);
             ScoreKeeper.TotalScore = ScoreKeeper.BeginningScore + completionTimeBonus;
+
+            SetText(fadeTime, "Arcade Score: " + ScoreKeeper.BeginningScore, ScoreKeeper.CompletionTimeString,
+                "Time Bonus: " + completionTimeBonus);
+        }
+
+        protected EndingSixDraw(SceneItem owner) : base(owner)
+        {
+        }
+
+        /// <summary>
+        /// Sets the three lines of text that fade in one after another, centred on the room.
+        /// </summary>
+        protected void SetText(float fadeTime, string text1, string text2, string text3)
+        {
+            font = Globals.Content.Load<SpriteFont>("Fonts\\Jenkins");
 
             textTimer = fadeTime;
             textIndex = 0;
             elapsedTime = 0;
 
-            text1 = "Arcade Score: " + scoreBeforeBonus;
-
-            text2 = ScoreKeeper.CompletionTimeString;
-            text3 = "Time Bonus: " + completionTimeBonus;
+            this.text1 = text1;
+            this.text2 = text2;
+            this.text3 = text3;
 
             float middle = 200;
             float measurement;
