@@ -33,7 +33,7 @@ namespace NinjaGuardian
             font = Globals.Content.Load<SpriteFont>("Fonts\\Jenkins");
 
             fallsPenalty = ScoreKeeper.NumberOfDeaths * -100;
-            ScoreKeeper.TotalScore += fallsPenalty;
+            ScoreKeeper.TotalScore += displayScoreText ? fallsPenalty : 0;
 
             textTimer = fadeTime;
             textIndex = 0;
