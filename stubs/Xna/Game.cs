@@ -28,7 +28,6 @@ namespace Microsoft.Xna.Framework
         private bool started;
         private bool exitRequested;
         private int frameNumber;
-        private TimeSpan totalGameTime;
         private List<string> lastPrinted;
 
         public Game()
@@ -109,8 +108,7 @@ namespace Microsoft.Xna.Framework
             this.StartUp();
 
             this.frameNumber++;
-            this.totalGameTime += FrameTime;
-            GameTime gameTime = new GameTime(this.totalGameTime, FrameTime);
+            GameTime gameTime = new GameTime(FrameTime);
 
             GamePad.NextFrame();
             this.Update(gameTime);

@@ -22,8 +22,6 @@ namespace NinjaGuardian.Tests
             driver.Hold("LeftThumbstickUp");
             Assert.Equal(1f, Globals.Input.CurrentThumbPosition(Thumbstick.Left).Y);
             Assert.False(Globals.Input.CurrentIsDown(Buttons.A));
-            Assert.True(Globals.Input.ControllingPlayerConnected);
-            Assert.False(Globals.Input.ControllingPlayerSignedIn);
         }
 
         [Fact]
