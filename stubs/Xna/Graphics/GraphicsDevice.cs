@@ -3,8 +3,8 @@
 namespace Microsoft.Xna.Framework.Graphics
 {
     /// <summary>
-    /// The graphics device. Nothing is rasterized: render targets and clears are accepted and have no effect;
-    /// what is drawn is recorded by SpriteBatch.
+    /// The graphics device. Nothing is rasterized: what is drawn is recorded by SpriteBatch, into the
+    /// render target set here, or onto the screen.
     /// </summary>
     public sealed class GraphicsDevice
     {
@@ -20,17 +20,24 @@ namespace Microsoft.Xna.Framework.Graphics
         }
 
         /// <summary>
-        /// Accepted; no effect (null means the back buffer).
+        /// The render target drawn into, or null for the screen.
         /// </summary>
+        internal RenderTarget2D RenderTarget { get; private set; }
+
         public void SetRenderTarget(int renderTargetIndex, RenderTarget2D renderTarget)
         {
+            this.RenderTarget = renderTarget;
         }
 
         /// <summary>
-        /// Accepted; no effect.
+        /// Clearing a render target forgets what was drawn into it; the screen starts empty each frame.
         /// </summary>
         public void Clear(Color color)
         {
+            if (this.RenderTarget != null)
+            {
+                this.RenderTarget.GetTexture().Rendered.Clear();
+            }
         }
     }
 }

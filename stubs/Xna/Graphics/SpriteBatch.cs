@@ -9,10 +9,10 @@ namespace Microsoft.Xna.Framework.Graphics
 {
     /// <summary>
     /// Draws sprites and strings by recording them; nothing is rasterized. Each Draw records the texture's name
-    /// (nameless textures, such as a render target's, are not recorded); each DrawString records the string in
+    /// (a render target's texture records what was drawn into it); each DrawString records the string in
     /// double quotes. At End() a BackToFront batch is put in drawing order (layer depth 1, the back, first;
     /// 0, the front, last; ties keep call order), a Deferred batch keeps call order, and the batch is added to
-    /// the frame's record. The game loop prints that record as the screen.
+    /// the device's render target, or else to the frame's record. The game loop prints that record as the screen.
     /// </summary>
     public class SpriteBatch
     {
@@ -23,8 +23,11 @@ namespace Microsoft.Xna.Framework.Graphics
         private SpriteSortMode sortMode;
         private bool begun;
 
+        private readonly GraphicsDevice graphicsDevice;
+
         public SpriteBatch(GraphicsDevice graphicsDevice)
         {
+            this.graphicsDevice = graphicsDevice;
         }
 
         /// <summary>
@@ -59,7 +62,8 @@ namespace Microsoft.Xna.Framework.Graphics
             {
                 ordered = this.batch.OrderByDescending(item => item.Value);
             }
-            frame.AddRange(ordered.Select(item => item.Key));
+            RenderTarget2D target = this.graphicsDevice.RenderTarget;
+            (target == null ? frame : target.GetTexture().Rendered).AddRange(ordered.Select(item => item.Key));
             this.batch.Clear();
         }
 
@@ -129,7 +133,12 @@ namespace Microsoft.Xna.Framework.Graphics
                 throw new ArgumentNullException("texture");
             }
             this.CheckBegun();
-            if (texture.Name != null)
+            if (texture.Rendered != null)
+            {
+                // a render target's texture shows what was drawn into it
+                this.batch.AddRange(texture.Rendered.Select(name => new KeyValuePair<string, float>(name, layerDepth)));
+            }
+            else
             {
                 this.batch.Add(new KeyValuePair<string, float>(texture.Name, layerDepth));
             }

@@ -1,5 +1,7 @@
 // Stand-in for XNA 3.1 (see README.md): a texture, known by its size and asset name.
 
+using System.Collections.Generic;
+
 namespace Microsoft.Xna.Framework.Graphics
 {
     /// <summary>
@@ -12,11 +14,17 @@ namespace Microsoft.Xna.Framework.Graphics
         private readonly int height;
         private readonly string name;
 
-        internal Texture2D(int width, int height, string name)
+        /// <summary>
+        /// What was last drawn into a render target's texture; null for a texture loaded from content.
+        /// </summary>
+        internal readonly List<string> Rendered;
+
+        internal Texture2D(int width, int height, string name, List<string> rendered = null)
         {
             this.width = width;
             this.height = height;
             this.name = name;
+            this.Rendered = rendered;
         }
 
         public int Width
