@@ -73,6 +73,10 @@ namespace NinjaGuardian.Tests
                         FieldInfo difficulty = typeof(DemonLordBodyUpdate).GetField("currentDifficulty", BindingFlags.NonPublic | BindingFlags.Instance);
                         Assert.Equal((int)level, difficulty.GetValue(Globals.GetDemonLordUpdate()));
                     }
+                    if (rooms[i] == Room.EndlessSix)
+                    {
+                        Assert.Contains(SceneItem.Root.UpdateModules.OfType<UpPlatformSpawner>(), spawner => spawner.Platforms[0].EnemyChance == DifficultySettings.EnemySpawnChance[6, (int)level]);
+                    }
                 }
                 Assert.Contains(platforms[i], seen);
                 Assert.Contains(enemies[i], seen);

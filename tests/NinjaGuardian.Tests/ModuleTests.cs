@@ -59,6 +59,7 @@ namespace NinjaGuardian.Tests
 
             driver.Hold("", 3);
             Assert.Null(fireball.DrawModule);
+            Assert.DoesNotContain(fireball, SceneItem.Root.Children);
             Assert.Contains(SceneItem.Root.Children, item => "deadProjectile".Equals(item.Tag));
             Assert.Contains("projectile_fireball_die", SpriteBatch.Drawn);
         }
@@ -137,6 +138,19 @@ namespace NinjaGuardian.Tests
             NinjaUpdate ninja = (NinjaUpdate)Globals.Ninja.UpdateModules.First(m => m is NinjaUpdate);
             Assert.NotEqual(NinjaState.Finish, ninja.State);
             Assert.Equal(float.MaxValue, Globals.LevelLength);
+        }
+
+        [Fact]
+        public void AnItemRotatesTheShortWayToItsAngleAcrossZeroToo()
+        {
+            Driver driver = new Driver().Hold("");
+            SceneItem up = new SceneItem(Globals.Game, Vector2.Zero, 10, SceneItem.Root);
+            up.AttachModule(new RotateToUpdate(up, 20, 90));
+            SceneItem across = new SceneItem(Globals.Game, Vector2.Zero, 350, SceneItem.Root);
+            across.AttachModule(new RotateToUpdate(across, 10, 90));
+            driver.Hold("", 30);
+            Assert.Equal(20, up.Rotation);
+            Assert.Equal(10, across.Rotation);
         }
 
         private static SceneItem HealthBar()

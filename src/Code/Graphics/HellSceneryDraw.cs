@@ -29,7 +29,7 @@ namespace NinjaGuardian
             }
             else
             {
-                numberOfTiles = 1280 / sprite.Width + 2;
+                numberOfTiles = 1280 / (sprite.Width / numberOfImages) + 2;
                 positionToDraw.Y = 75f;
             }
             this.movementRate = MathHelper.Clamp(movementRate, 0, 1);
@@ -104,14 +104,14 @@ namespace NinjaGuardian
             else if (Globals.LevelDirection == LevelDirection.Right ||
                      Globals.LevelDirection == LevelDirection.Left)
             {
-                float start = (Math.Abs((float)(Globals.Ninja.PositionX * movementRate % (sprite.Height))));
+                float start = (Math.Abs((float)(Globals.Ninja.PositionX * movementRate % (frameWidth))));
 
                 for (int t = -1; t < numberOfTiles; t++)
                 {
                     float npos = Globals.Ninja.PositionX;
-                    int index = (int)Math.Abs(npos * (movementRate) / (sprite.Height) + t + 1) % numberOfTiles;
+                    int index = (int)Math.Abs(npos * (movementRate) / (frameWidth) + t + 1) % numberOfTiles;
                     frame.X = (frameWidth * image[index]);
-                    positionToDraw.X = start + t * sprite.Height;
+                    positionToDraw.X = start + t * frameWidth;
 
                     Globals.SpriteBatch.Draw(sprite, positionToDraw, frame, blendColorAlpha, MathHelper.ToRadians(owner.AbsolouteRotation), spriteOrigin, scale, mirroring, depth);
                 }

@@ -546,6 +546,8 @@ namespace NinjaGuardian
                 
                 if (parent != null)
                 {
+                    if (!parent.destroyed)
+                        parent.RemoveChild(this);
                     parent = null;
                 }
 

@@ -218,31 +218,31 @@ namespace NinjaGuardian
                     screamingNinjaTimer = null;
                     break;
                 case Room.EndlessSix:
-                    ninjaAssassinPContainer.DistanceRange = DifficultySettings.PlatformRange[6, 1];
+                    ninjaAssassinPContainer.DistanceRange = DifficultySettings.PlatformRange[6, 2];
                     ninjaAssassinPContainer.Enemy         = EnemyType.Parrot;
-                    ninjaAssassinPContainer.EnemyChance   = DifficultySettings.EnemySpawnChance[6, 1];
+                    ninjaAssassinPContainer.EnemyChance   = DifficultySettings.EnemySpawnChance[6, 2];
                     ninjaAssassinPContainer.LastPlatform  = null;
-                    ninjaAssassinPContainer.MinDistance   = DifficultySettings.MinPlatformDistance[6, 1];
+                    ninjaAssassinPContainer.MinDistance   = DifficultySettings.MinPlatformDistance[6, 2];
                     ninjaAssassinPContainer.NextDistance  = ninjaAssassinPContainer.MinDistance + (float)Globals.Random.NextDouble() * ninjaAssassinPContainer.DistanceRange;
                     ninjaAssassinPContainer.Platform      = PlatformType.Cannon;
                     ninjaAssassinPContainer.MinPosition   = 32;
                     ninjaAssassinPContainer.PositionRange = 336;
 
-                    ninjaMasterPContainer.DistanceRange = DifficultySettings.PlatformRange[6, 1];
+                    ninjaMasterPContainer.DistanceRange = DifficultySettings.PlatformRange[6, 3];
                     ninjaMasterPContainer.Enemy         = EnemyType.Parrot;
-                    ninjaMasterPContainer.EnemyChance   = DifficultySettings.EnemySpawnChance[6, 1];
+                    ninjaMasterPContainer.EnemyChance   = DifficultySettings.EnemySpawnChance[6, 3];
                     ninjaMasterPContainer.LastPlatform  = null;
-                    ninjaMasterPContainer.MinDistance   = DifficultySettings.MinPlatformDistance[6, 1];
+                    ninjaMasterPContainer.MinDistance   = DifficultySettings.MinPlatformDistance[6, 3];
                     ninjaMasterPContainer.NextDistance  = ninjaMasterPContainer.MinDistance + (float)Globals.Random.NextDouble() * ninjaMasterPContainer.DistanceRange;
                     ninjaMasterPContainer.Platform      = PlatformType.Cannon;
                     ninjaMasterPContainer.MinPosition   = 32;
                     ninjaMasterPContainer.PositionRange = 336;
 
-                    screamingNinjaPContainer.DistanceRange = DifficultySettings.PlatformRange[6, 1];
+                    screamingNinjaPContainer.DistanceRange = DifficultySettings.PlatformRange[6, 4];
                     screamingNinjaPContainer.Enemy         = EnemyType.Parrot;
-                    screamingNinjaPContainer.EnemyChance   = DifficultySettings.EnemySpawnChance[6, 1];
+                    screamingNinjaPContainer.EnemyChance   = DifficultySettings.EnemySpawnChance[6, 4];
                     screamingNinjaPContainer.LastPlatform  = null;
-                    screamingNinjaPContainer.MinDistance   = DifficultySettings.MinPlatformDistance[6, 1];
+                    screamingNinjaPContainer.MinDistance   = DifficultySettings.MinPlatformDistance[6, 4];
                     screamingNinjaPContainer.NextDistance  = screamingNinjaPContainer.MinDistance + (float)Globals.Random.NextDouble() * screamingNinjaPContainer.DistanceRange;
                     screamingNinjaPContainer.Platform      = PlatformType.Cannon;
                     screamingNinjaPContainer.MinPosition   = 32;

@@ -31,7 +31,7 @@ namespace NinjaGuardian
             //Pick a rotation direction, then turn towards the desired rotation until within the buffer.
             if (owner.Rotation != desiredRotation)
             {
-                direction = ((owner.Rotation + desiredRotation) % 360 > (owner.Rotation - desiredRotation) % 360) ? -1 : 1;
+                direction = ((desiredRotation - owner.Rotation + 360) % 360 < 180) ? 1 : -1;
 
                 owner.Rotation += direction * degreesPerSecond * (float)gameTime.ElapsedGameTime.TotalSeconds;
                 
