@@ -171,7 +171,7 @@ namespace NinjaGuardian
             }
             else
             {
-                this.leaderboard = (Leaderboard)(this.leaderboard - 1);
+                this.leaderboard = this.leaderboard - 1;
             }
 
             ParseLeaderboard();
@@ -187,7 +187,7 @@ namespace NinjaGuardian
             }
             else
             {
-                this.leaderboard = (Leaderboard)(this.leaderboard + 1);
+                this.leaderboard = this.leaderboard + 1;
             }
 
             ParseLeaderboard();

@@ -37,8 +37,8 @@ namespace NinjaGuardian
 				elapsedTime = elapsedTime - ATTACKINGTIME;
 				
 				
-				SceneItem.Root.AddChild(ObjectFactory.CreatePlatform(new Vector2((float)owner.PositionX + 21, 
-						(float)owner.PositionY + 8), PlatformType.Arrow));
+				SceneItem.Root.AddChild(ObjectFactory.CreatePlatform(new Vector2(owner.PositionX + 21, 
+						owner.PositionY + 8), PlatformType.Arrow));
 				SendMessage(new Message(MessageInfo.ArcherWait, this), owner.DrawModule);
 				archerAttacking = false;
 			}

@@ -44,8 +44,8 @@ namespace NinjaGuardian
         {
             //instantiate
             SceneItem fireball = ObjectFactory.CreateProjectile(projectileType);
-            Vector2 tempPos = owner.AbsoloutePosition;
-            fireball.AbsoloutePosition = new Vector2(tempPos.X + (1 - 2 * Globals.Random.Next(2)), tempPos.Y + 64);
+            Vector2 ownerPosition = owner.AbsoloutePosition;
+            fireball.AbsoloutePosition = new Vector2(ownerPosition.X + (1 - 2 * Globals.Random.Next(2)), ownerPosition.Y + 64);
 
             //reset timer
             timer.Reset(minSpawnTime + spawnTimeRange * (float)Globals.Random.NextDouble());

@@ -19,7 +19,7 @@ namespace NinjaGuardian
         #region Mode changers
         private int bossMoveState;
         private int damagedMode;
-        private int flameTrailbossMoveState;
+        private int flameTrailCounter;
         #endregion
 
         #region Timers
@@ -63,7 +63,7 @@ namespace NinjaGuardian
             this.health = health;
 
 
-            this.flameTrailbossMoveState = 0;
+            this.flameTrailCounter = 0;
 
             //Creating the Boss path
             Vector2 topLeft = new Vector2(107, -500);
@@ -88,7 +88,7 @@ namespace NinjaGuardian
             leftHand.AttachModule(new BossHandDraw(leftHand, Globals.Content.Load<Texture2D>("Textures\\boss_left_hand")));
             leftHand.DrawModule.Mirroring = SpriteEffects.FlipHorizontally;
 
-            this.rightHand = new SceneItem(Globals.Game, new Vector2(LEFTBOUNDARY, 56), 0, owner);
+            this.rightHand = new SceneItem(Globals.Game, new Vector2(64, 56), 0, owner);
             rightHand.AttachModule(new BossHandDraw(rightHand, Globals.Content.Load<Texture2D>("Textures\\boss_left_hand")));
             this.leftHandMoveDown = true;
             this.handMoveSpeed = handSpeed;
@@ -224,9 +224,9 @@ namespace NinjaGuardian
                         break;
                     // following the path and leaving a flame trail
                     case 6:
-                        if (flameTrailbossMoveState == 2)
+                        if (flameTrailCounter == 2)
                         {
-                            flameTrailbossMoveState = 0;
+                            flameTrailCounter = 0;
                             SceneItem newestSceneItem = new SceneItem(Globals.Game, owner.Position, 0, SceneItem.Root);
 
                             newestSceneItem.AttachModule(new DrawModule(newestSceneItem, Globals.Content.Load<Texture2D>("Textures\\boss_flame")));
@@ -235,7 +235,7 @@ namespace NinjaGuardian
                         }
                         else
                         {
-                            flameTrailbossMoveState++;
+                            flameTrailCounter++;
                         }
 
                         bossPathMovement.Update(gameTime);

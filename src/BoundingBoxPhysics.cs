@@ -42,10 +42,7 @@ namespace NinjaGuardian
 				// has a physics module before we test for a collision
 				if (sib.PhysicsModule != null && SceneItem.SceneItemComparer.Compare(this.owner, sib) != 0)
 				{
-					Rectangle ml = this.BoundingRectangle;
-					Rectangle osl = sib.PhysicsModule.BoundingRectangle;
-
-					if (RectanglesIntersect(ml, osl))
+					if (RectanglesIntersect(this.BoundingRectangle, sib.PhysicsModule.BoundingRectangle))
 					{
 						return sib;
 					}

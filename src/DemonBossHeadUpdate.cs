@@ -40,7 +40,7 @@ namespace NinjaGuardian {
 		private int initialDirection;
 		private Vector2 ninjaOffset;
 		private bool facingRight;
-		private float speed2;
+		private float travelSpeed;
 		private Vector2 lungeVector;
 		private float distanceTraveled;
 		private float distanceToTravel;
@@ -88,7 +88,7 @@ namespace NinjaGuardian {
 			}
 			distanceToTravel = 300;
 			distanceTraveled = 0;
-			speed2 = 300;
+			travelSpeed = 300;
 			neck.headPosition = owner.AbsoloutePosition;
 		}
 
@@ -124,9 +124,8 @@ namespace NinjaGuardian {
 					}
 					case -3: {
 						float distance = 500.0f * elapsedSeconds;
-						float tempDistanceTraveled = distanceTraveled + distance;
 						neck.headPosition = owner.AbsoloutePosition;
-						if (tempDistanceTraveled >= distanceToTravel) {
+						if (distanceTraveled + distance >= distanceToTravel) {
 							updateState--;
 							owner.Position = positionBeforeNinja;
 							timer = runAwayTimer - timer;
@@ -145,9 +144,8 @@ namespace NinjaGuardian {
 						break;
 					}
 					case -1: {
-						float distance = speed2 * elapsedSeconds;
-						float tempDistanceTraveled = distanceTraveled + distance;
-						if (tempDistanceTraveled >= distanceToTravel) {
+						float distance = travelSpeed * elapsedSeconds;
+						if (distanceTraveled + distance >= distanceToTravel) {
 							owner.Position = headPath.Points[0];
 							updateState++;
 							headPathMovement = new PathMovement(owner, headPath, Vector2.Zero, speed);
@@ -211,7 +209,7 @@ namespace NinjaGuardian {
 								if (!facingRight)
 									lungeVector *= -1;
 								distanceTraveled = 0;
-								speed2 = 500;
+								travelSpeed = 500;
 								distanceToTravel = 250;
 								fireballAttack = true;
 							}
@@ -341,14 +339,13 @@ namespace NinjaGuardian {
 					case 3: {
 						switch (lungeState) {
 							case 0: {
-								float distance = elapsedSeconds * speed2;
-								float tempDistanceTraveled = distanceTraveled + distance;
-								if (tempDistanceTraveled >= distanceToTravel) {
+								float distance = elapsedSeconds * travelSpeed;
+								if (distanceTraveled + distance >= distanceToTravel) {
 									distance = distanceToTravel - distanceTraveled;
 									owner.PositionX += distance * lungeVector.X;
 									owner.PositionY += distance * lungeVector.Y;
 									distanceTraveled = 0;
-									speed2 *= 0.5f;
+									travelSpeed *= 0.5f;
 									lungeState++;
 									lungeVector *= -1;
 									owner.DrawModule.ReceiveMessage(new Message(MessageInfo.BossNormal, this));
@@ -362,9 +359,8 @@ namespace NinjaGuardian {
 								break;
 							}
 							case 1: {
-								float distance = elapsedSeconds * speed2;
-								float tempDistanceTraveled = distanceTraveled + distance;
-								if (tempDistanceTraveled >= distanceToTravel) {
+								float distance = elapsedSeconds * travelSpeed;
+								if (distanceTraveled + distance >= distanceToTravel) {
 									distance = distanceToTravel - distanceTraveled;
 									owner.PositionX += distance * lungeVector.X;
 									owner.PositionY += distance * lungeVector.Y;
@@ -480,9 +476,9 @@ namespace NinjaGuardian {
 				neckSegment.DrawModule.Depth = 0.99f;
 				neckSegment.DrawModule.Mirroring = neck.Mirroring;
 				neckSegment.DrawModule.SpriteOrigin = new Vector2((float)(neckSegment.DrawModule.Sprite.Width / 2), (float)(neckSegment.DrawModule.Sprite.Height / 2));
-				Timer temp = new Timer((spineInfo.Count - i) * 0.3f + 0.5f);
-				temp.AttachTimerModule(new AddGravityTimer(neckSegment, temp));
-				neckSegment.AddTimer(temp);
+				Timer gravityTimer = new Timer((spineInfo.Count - i) * 0.3f + 0.5f);
+				gravityTimer.AttachTimerModule(new AddGravityTimer(neckSegment, gravityTimer));
+				neckSegment.AddTimer(gravityTimer);
 			}
 		}
 

@@ -38,7 +38,7 @@ namespace NinjaGuardian
         private bool facingRight;
 
         //speed for lunge
-        private float speed2;
+        private float lungeSpeed;
 
         private Vector2 lungeVector;
 
@@ -109,7 +109,7 @@ namespace NinjaGuardian
             owner.Position = positionBeforeNinja;
 
             initialDirection = -1;
-            speed2 = 500f;
+            lungeSpeed = 500f;
             neck.headPosition = owner.AbsoloutePosition;
         }
         public override void Update(GameTime gameTime)
@@ -252,7 +252,7 @@ namespace NinjaGuardian
                                     lungeVector *= -1.0f;
 
                                 distanceTraveled = 0.0f;
-                                speed2 = 500f;
+                                lungeSpeed = 500f;
                                 distanceToTravel = 250.0f;
 
                                 fireballAttack = true;
@@ -392,7 +392,7 @@ namespace NinjaGuardian
                             default:
                                 break;
                             case 0:
-                                travelDistance = elapsedTime * speed2;
+                                travelDistance = elapsedTime * lungeSpeed;
                                 newDistanceTraveled = distanceTraveled + travelDistance;
                                 if (newDistanceTraveled >= distanceToTravel)
                                 {
@@ -400,7 +400,7 @@ namespace NinjaGuardian
                                     owner.PositionX += travelDistance * lungeVector.X;
                                     owner.PositionY += travelDistance * lungeVector.Y;
                                     distanceTraveled = 0f;
-                                    speed2 *= 0.5f;
+                                    lungeSpeed *= 0.5f;
                                     lungeState++;
                                     lungeVector *= -1.0f;
                                     owner.DrawModule.ReceiveMessage(new Message(MessageInfo.BossNormal, this));
@@ -414,7 +414,7 @@ namespace NinjaGuardian
                                 neck.headPosition = owner.AbsoloutePosition;
                                 break;
                             case 1:
-                                travelDistance = elapsedTime * speed2;
+                                travelDistance = elapsedTime * lungeSpeed;
                                 newDistanceTraveled = distanceTraveled + travelDistance;
                                 if (newDistanceTraveled >= distanceToTravel)
                                 {
@@ -538,9 +538,9 @@ namespace NinjaGuardian
             owner.DrawModule.BlendColorAlpha = Color.Gray;
             owner.DrawModule.Depth = 0.6998f;
 
-            Timer timer1 = new Timer(0.5f);
-            timer1.AttachTimerModule(new AddGravityTimer(owner, timer1));
-            owner.AddTimer(timer1);
+            Timer headTimer = new Timer(0.5f);
+            headTimer.AttachTimerModule(new AddGravityTimer(owner, headTimer));
+            owner.AddTimer(headTimer);
 
             List<Vector3> points = neck.GetSpineInfo();
             for (int i = 0; i < points.Count; i++)
@@ -556,16 +556,16 @@ namespace NinjaGuardian
                 spineSegment.DrawModule.Mirroring = neck.Mirroring;
                 spineSegment.DrawModule.SpriteOrigin = new Vector2(spineSegment.DrawModule.Sprite.Width / 2, spineSegment.DrawModule.Sprite.Height / 2);
 
-                Timer timer2 = new Timer((points.Count - i) * 0.3f + 0.5f);
-                timer2.AttachTimerModule(new AddGravityTimer(spineSegment, timer2));
-                spineSegment.AddTimer(timer2); 
+                Timer segmentTimer = new Timer((points.Count - i) * 0.3f + 0.5f);
+                segmentTimer.AttachTimerModule(new AddGravityTimer(spineSegment, segmentTimer));
+                spineSegment.AddTimer(segmentTimer); 
             }
         }
         private void RunAway()
         {
             UpdateState = -3;
             distanceTraveled = 0.0f;
-            distanceToTravel = 720.0f - owner.AbsoloutePosition.Y;
+            distanceToTravel = Globals.SCREEN_HEIGHT - owner.AbsoloutePosition.Y;
 
             //check to see if another head is running away
             SwitchSpecial();

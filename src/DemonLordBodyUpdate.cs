@@ -813,7 +813,7 @@ namespace NinjaGuardian
             if (updateState != 4 && Globals.Ninja.PositionY < owner.PositionY && ninja != null && updateState != -99)
             {
                 // Check if past the bottom buffer
-                if (owner.AbsoloutePosition.Y > 720 + bottomBuffer)
+                if (owner.AbsoloutePosition.Y > Globals.SCREEN_HEIGHT + bottomBuffer)
                 {
                     deltaVertical = (1020 - owner.AbsoloutePosition.Y);
                 }
@@ -931,7 +931,7 @@ namespace NinjaGuardian
         private void Fireball(SceneItem head, bool facingRight)
         {
             //  Distance the fireball's spawn is pushed away from the head
-            float fireballSpeed = 5 * 5;
+            float spawnOffset = 5 * 5;
 
             //  Create the fireball
             SceneItem fireball = new SceneItem(Globals.Game, head.Position, 0, SceneItem.Root);
@@ -951,7 +951,7 @@ namespace NinjaGuardian
 
             // Offset the spawn of the fireball to prevent clipping
             Vector2 rot = new Vector2((float)Math.Cos(MathHelper.ToRadians(fireball.Rotation + 90)), (float)Math.Sin(MathHelper.ToRadians(fireball.Rotation + 90)));
-            rot *= fireballSpeed;
+            rot *= spawnOffset;
             fireball.Position += rot;
 
             // Attach the necessary modules to move

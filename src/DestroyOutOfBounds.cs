@@ -15,25 +15,25 @@ namespace NinjaGuardian
             switch (Globals.LevelDirection)
             {
                 case LevelDirection.Up:
-                    if (position.X < 0.0f || position.X > 400 || position.Y > 920.0f)
+                    if (position.X < 0.0f || position.X > Globals.VERTICAL_LEVEL_WIDTH || position.Y > 920.0f)
                     {
                         this.owner.Destroy(false);
                     }
                     break;
                 case LevelDirection.Down:
-                    if (position.X < 0.0f || position.X > 400 || position.Y < -200.0f)
+                    if (position.X < 0.0f || position.X > Globals.VERTICAL_LEVEL_WIDTH || position.Y < -200.0f)
                     {
                         this.owner.Destroy(false);
                     }
                     break;
                 case LevelDirection.Left:
-                    if (position.Y < 75.0f || position.Y > 645 || position.X > 1480.0f)
+                    if (position.Y < Globals.HORIZONTAL_LEVEL_TOP_SIDE || position.Y > Globals.HORIZONTAL_LEVEL_BOTTOM_SIDE || position.X > 1480.0f)
                     {
                         this.owner.Destroy(false);
                     }
                     break;
                 case LevelDirection.Right:
-                    if (position.Y < 75.0f || position.Y> 645.0f || position.X < -200.0f)
+                    if (position.Y < Globals.HORIZONTAL_LEVEL_TOP_SIDE || position.Y> Globals.HORIZONTAL_LEVEL_BOTTOM_SIDE || position.X < -200.0f)
                     {
                         this.owner.Destroy(false);
                     }

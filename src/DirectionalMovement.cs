@@ -22,8 +22,7 @@ namespace NinjaGuardian
 
         public void SetDirection(float minDirectionAngle, float directionAngleRange)
         {
-            System.Random rand = Globals.Random;
-            direction = minDirectionAngle + (float)rand.NextDouble() * directionAngleRange;
+            direction = minDirectionAngle + (float)Globals.Random.NextDouble() * directionAngleRange;
             direction = (direction > 360) ? direction - 360 : direction;
             direction = (direction < 0) ? direction + 360 : direction;
         }

@@ -61,8 +61,7 @@ namespace NinjaGuardian
                    Globals.SpriteBatch.Draw(sprite, tileCoordinates, null, blendColorAlpha, 0, spriteOrigin, scale, SpriteEffects.FlipHorizontally, depth);
                }
 
-               float seconds = (float)gameTime.ElapsedGameTime.TotalSeconds;
-               waterfallOffset += 150 * seconds;
+               waterfallOffset += 150 * (float)gameTime.ElapsedGameTime.TotalSeconds;
                if (waterfallOffset > sprite.Height)
                {
                    waterfallOffset -= sprite.Height;

@@ -84,8 +84,8 @@ namespace NinjaGuardian
 
                     if (elapsedTime < textTimer)
                     {
-                        float position = Math.Min(elapsedTime / textTimer, 1);
-                        DrawText(text1, textPos1, position);
+                        float alpha = Math.Min(elapsedTime / textTimer, 1);
+                        DrawText(text1, textPos1, alpha);
                     }
                     else
                     {
@@ -102,8 +102,8 @@ namespace NinjaGuardian
 
                     if (elapsedTime < textTimer)
                     {
-                        float position = Math.Min(elapsedTime / textTimer, 1);
-                        DrawText(text2, textPos2, position);
+                        float alpha = Math.Min(elapsedTime / textTimer, 1);
+                        DrawText(text2, textPos2, alpha);
                     }
                     else
                     {
@@ -121,8 +121,8 @@ namespace NinjaGuardian
 
                     if (elapsedTime < textTimer)
                     {
-                        float position = Math.Min(elapsedTime / textTimer, 1);
-                        DrawText(text3, textPos3, position);
+                        float alpha = Math.Min(elapsedTime / textTimer, 1);
+                        DrawText(text3, textPos3, alpha);
                     }
                     else
                     {

@@ -41,10 +41,10 @@ namespace NinjaGuardian
 
             text1 = "Falls: " + ScoreKeeper.NumberOfDeaths;
             text2 = "Falls Penalty: " + fallsPenalty;
-            float textWidth = 200.0f - font.MeasureString(text1).X * 0.5f;
-            textPos1 = new Vector2(textWidth, 200.0f);
-            textWidth = 200.0f - font.MeasureString(text2).X * 0.5f;
-            textPos2 = new Vector2(textWidth, 250.0f);
+            float textX = 200.0f - font.MeasureString(text1).X * 0.5f;
+            textPos1 = new Vector2(textX, 200.0f);
+            textX = 200.0f - font.MeasureString(text2).X * 0.5f;
+            textPos2 = new Vector2(textX, 250.0f);
 
             this.displayScoreText = displayScoreText;
 

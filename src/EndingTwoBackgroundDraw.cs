@@ -33,10 +33,10 @@ namespace NinjaGuardian
 
             text1 = ScoreKeeper.EnemiesKilledString;
             text2 = "Accuracy: " + ScoreKeeper.AttackPercentageString;
-            float textWidth = 200.0f - font.MeasureString(text1).X * 0.5f;
-            textPos1 = new Vector2(textWidth, 200.0f);
-            textWidth = 200.0f - font.MeasureString(text2).X * 0.5f;
-            textPos2 = new Vector2(textWidth, 250.0f);
+            float textX = 200.0f - font.MeasureString(text1).X * 0.5f;
+            textPos1 = new Vector2(textX, 200.0f);
+            textX = 200.0f - font.MeasureString(text2).X * 0.5f;
+            textPos2 = new Vector2(textX, 250.0f);
 
             this.displayScoreText = displayScoreText;
 
@@ -48,7 +48,7 @@ namespace NinjaGuardian
             }
             else
             {
-                numberOfTiles = 720 / sprite.Height + 1;
+                numberOfTiles = Globals.SCREEN_HEIGHT / sprite.Height + 1;
                 depth = 0.7f;
             }
         }

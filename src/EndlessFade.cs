@@ -27,7 +27,7 @@ namespace NinjaGuardian
             highestNinjaHeight = 0.0f;
             fade = false;
             ninjaMoved = false;
-            drawingRect = new Rectangle(0, 0, 400, 720);
+            drawingRect = new Rectangle(0, 0, Globals.VERTICAL_LEVEL_WIDTH, Globals.SCREEN_HEIGHT);
             elapsedTime = 0.0f;
             depth = 0.199f;
         }

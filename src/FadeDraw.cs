@@ -34,16 +34,16 @@ namespace NinjaGuardian
             {
                 if (fadeIn)
                 {
-                    blendColorAlpha = new Color(Color.White, (float)Math.Min(elapsedTime / fadeTime, 1));
+                    blendColorAlpha = new Color(Color.White, Math.Min(elapsedTime / fadeTime, 1));
                 }
                 else
                 {
-                    blendColorAlpha = new Color(Color.White, (float)Math.Max(1 - (elapsedTime / fadeTime), 0));
-                    scale = new Vector2(.25f + .25f*(float)Math.Max(1 - (elapsedTime / fadeTime), 0));
+                    blendColorAlpha = new Color(Color.White, Math.Max(1 - (elapsedTime / fadeTime), 0));
+                    scale = new Vector2(.25f + .25f*Math.Max(1 - (elapsedTime / fadeTime), 0));
                 }
                 Globals.SpriteBatch.Draw(sprite, owner.AbsoloutePosition, null, blendColorAlpha,
                 MathHelper.ToRadians(owner.AbsolouteRotation), spriteOrigin, scale, SpriteEffects.None, depth);
-                if (!fadeIn && blendColorAlpha.A == ((byte)0))
+                if (!fadeIn && blendColorAlpha.A == 0)
                 {
                     owner.Destroy(false);
                 }

@@ -24,13 +24,13 @@ namespace NinjaGuardian
                 Globals.LevelDirection == LevelDirection.Down ||
                 Globals.LevelDirection == LevelDirection.Still)
             {
-                numberOfTiles = 720 / sprite.Height + 2;
-                positionToDraw.X = (float)owner.PositionX;
+                numberOfTiles = Globals.SCREEN_HEIGHT / sprite.Height + 2;
+                positionToDraw.X = owner.PositionX;
             }
             else
             {
-                numberOfTiles = 1280 / (sprite.Width / numberOfImages) + 2;
-                positionToDraw.Y = 75f;
+                numberOfTiles = Globals.SCREEN_WIDTH / (sprite.Width / numberOfImages) + 2;
+                positionToDraw.Y = Globals.HORIZONTAL_LEVEL_TOP_SIDE;
             }
             this.movementRate = MathHelper.Clamp(movementRate, 0, 1);
             this.numberOfImages = numberOfImages;
@@ -53,13 +53,13 @@ namespace NinjaGuardian
                 Globals.LevelDirection == LevelDirection.Down ||
                 Globals.LevelDirection == LevelDirection.Still)
             {
-                numberOfTiles = 720 / sprite.Height + 2;
-                positionToDraw.X = (float)owner.PositionX;
+                numberOfTiles = Globals.SCREEN_HEIGHT / sprite.Height + 2;
+                positionToDraw.X = owner.PositionX;
             }
             else
             {
-                numberOfTiles = 1280 / sprite.Width + 2;
-                positionToDraw.Y = 75f;
+                numberOfTiles = Globals.SCREEN_WIDTH / sprite.Width + 2;
+                positionToDraw.Y = Globals.HORIZONTAL_LEVEL_TOP_SIDE;
             }
             this.movementRate = MathHelper.Clamp(movementRate, 0, 1);
             this.numberOfImages = 1;
@@ -81,7 +81,7 @@ namespace NinjaGuardian
                 float nPosition;
                 if (-Globals.Ninja.PositionY < Globals.LevelLength)
                 {
-                    nPosition = (float)Globals.Ninja.PositionY;
+                    nPosition = Globals.Ninja.PositionY;
                 }
                 else
                 {
@@ -104,12 +104,11 @@ namespace NinjaGuardian
             else if (Globals.LevelDirection == LevelDirection.Right ||
                      Globals.LevelDirection == LevelDirection.Left)
             {
-                float start = (Math.Abs((float)(Globals.Ninja.PositionX * movementRate % (frameWidth))));
+                float start = (Math.Abs(Globals.Ninja.PositionX * movementRate % (frameWidth)));
 
                 for (int t = -1; t < numberOfTiles; t++)
                 {
-                    float npos = Globals.Ninja.PositionX;
-                    int index = (int)Math.Abs(npos * (movementRate) / (frameWidth) + t + 1) % numberOfTiles;
+                    int index = (int)Math.Abs(Globals.Ninja.PositionX * (movementRate) / (frameWidth) + t + 1) % numberOfTiles;
                     frame.X = (frameWidth * image[index]);
                     positionToDraw.X = start + t * frameWidth;
 

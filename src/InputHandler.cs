@@ -159,16 +159,16 @@ namespace NinjaGuardian
         {
             get
             {
-                bool player_one_signed_in = false;
+                bool signedIn = false;
                 foreach (SignedInGamer gamer in Gamer.SignedInGamers)
                 {
                     if (gamer.IsSignedInToLive && gamer.PlayerIndex == controllingPlayer)
                     {
-                        player_one_signed_in = true;
+                        signedIn = true;
                         break;
                     }
                 }
-                return player_one_signed_in;
+                return signedIn;
             }
         }
 

@@ -40,8 +40,8 @@ namespace NinjaGuardian
             this.leftSideBar = ObjectFactory.CreateLeftSideBar();
             this.rightSideBar = ObjectFactory.CreateRightSideBar();
 
-            this.leftSideBar.PositionX = -440;
-            this.rightSideBar.PositionX = 1280;
+            this.leftSideBar.PositionX = -Globals.VERTICAL_LEVEL_LEFT_SIDE;
+            this.rightSideBar.PositionX = Globals.SCREEN_WIDTH;
 
             SceneItem.UiRoot.AddChild(this.leftSideBar);
             SceneItem.UiRoot.AddChild(this.rightSideBar);
@@ -85,9 +85,9 @@ namespace NinjaGuardian
                 this.rightSideBar.PositionX -= amount;
                 this.leftSideBar.PositionX += amount;
 
-                if (this.leftSideBar.PositionX > 0 || this.rightSideBar.PositionX < 840)
+                if (this.leftSideBar.PositionX > 0 || this.rightSideBar.PositionX < Globals.VERTICAL_LEVEL_RIGHT_SIDE)
                 {
-                    this.rightSideBar.PositionX = 840;
+                    this.rightSideBar.PositionX = Globals.VERTICAL_LEVEL_RIGHT_SIDE;
                     this.leftSideBar.PositionX = 0;
                     this.elapsedTime = 0;
                     this.waiting = -1;

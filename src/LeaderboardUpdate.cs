@@ -29,7 +29,7 @@ namespace NinjaGuardian
 			name = new string[10];
 			
 			ParseLeaderboard();
-			playerHighScoreIndex = PlayerHasHighScore();
+			playerHighScoreIndex = FindPlayerHighScoreIndex();
 			ReorderHighScores();
 			
 			if(string.IsNullOrEmpty(Globals.LeaderboardInitials))
@@ -90,7 +90,7 @@ namespace NinjaGuardian
 			}
 		}
 		
-		int PlayerHasHighScore()
+		int FindPlayerHighScoreIndex()
 		{
 			for(int x = 0; x < score.Length; x++)
 			{

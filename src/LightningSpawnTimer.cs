@@ -25,13 +25,13 @@ namespace NinjaGuardian
             SceneItem lightning = new SceneItem(Globals.Game, new Vector2(-150.0f + (float)Globals.Random.NextDouble() * 350.0f, -734), 0.0f, SceneItem.Root);
             Texture2D lightningSprite;
 
-            int val = Globals.Random.Next(0, 3);
+            int boltIndex = Globals.Random.Next(0, 3);
             
-            if (val == 0)
+            if (boltIndex == 0)
             {
                 lightningSprite = Globals.Content.Load<Texture2D>("Textures\\lightning_bolt1");
             }
-            else if (val == 1)
+            else if (boltIndex == 1)
             {
                 lightningSprite = Globals.Content.Load<Texture2D>("Textures\\lightning_bolt2");
             }

@@ -19,14 +19,14 @@ namespace NinjaGuardian
 
         public override void Execute()
         {
-            int rand;
+            int positionX;
 
-            rand = Globals.Random.Next(94, 306);
+            positionX = Globals.Random.Next(94, 306);
 
             SceneItem log = ObjectFactory.CreatePlatform(Vector2.Zero, PlatformType.Log);
             SceneItem.Root.AddChild(log);
 
-            log.AbsoloutePosition = new Vector2(rand , -32);
+            log.AbsoloutePosition = new Vector2(positionX , -32);
 
             //Reset timer module
             timer.Reset(minSpawnTime + (float)Globals.Random.NextDouble() * spawnTimeRange);

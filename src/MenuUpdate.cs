@@ -277,11 +277,11 @@ namespace NinjaGuardian
             {
                 buttons[i].DrawModule.Sprite = levelMenuButtons[i];
                 buttons[i].Position = topButtonPosition + buttonPadding * i;
-                if (Globals.SaveGame.Unlocks < (Unlocks)1 && i == 4)
+                if (Globals.SaveGame.Unlocks < Unlocks.Demons && i == 4)
                 {
                     ((ButtonDraw)buttons[i].DrawModule).CurrentFrame = 2;
                 }
-                else if (Globals.SaveGame.Unlocks < (Unlocks)2 && i == 5)
+                else if (Globals.SaveGame.Unlocks < Unlocks.Pirates && i == 5)
                 {
                     ((ButtonDraw)buttons[i].DrawModule).CurrentFrame = 2;
                 }
@@ -710,7 +710,7 @@ namespace NinjaGuardian
                 buttons[index].PositionX = topButtonPosition.X + 250 * (float)Math.Cos(angle);
                 buttons[index].PositionY = topButtonPosition.Y + 300 * (float)Math.Sin(angle);
 
-                ((ButtonDraw)buttons[index].DrawModule).Scale = Vector2.One * (float)Math.Max((1 - distance / 3), 0);
+                ((ButtonDraw)buttons[index].DrawModule).Scale = Vector2.One * Math.Max((1 - distance / 3), 0);
                 ((ButtonDraw)buttons[index].DrawModule).Alpha = (byte)(255 * Math.Max((1 - distance / 3), 0));
             }
         }

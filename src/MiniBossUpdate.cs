@@ -108,9 +108,7 @@ namespace NinjaGuardian
                     case 2:
                     case 3:
 
-                        float newX = speed * deltaTime;
-
-                        owner.PositionX += (newX) * direction;
+                        owner.PositionX += speed * deltaTime * direction;
 
                         if (owner.PositionX > RIGHTBOUNDARY)
                         {

@@ -70,7 +70,7 @@ namespace NinjaGuardian
             this.ninjaFrameWidth = sprite.Width / NUMBER_OF_FRAMES;
             this.ninjaFrame = new Rectangle(0, 0, ninjaFrameWidth, sprite.Height);
             this.swordSprite = Globals.Content.Load<Texture2D>(@"Textures//ninja_sword");
-            this.swordFrameWidth = swordSprite.Width / (NUMBER_OF_FRAMES - 4);
+            this.swordFrameWidth = swordSprite.Width / (NUMBER_OF_FRAMES - ATTACK_FIRST_FRAME);
             this.swordFrame = new Rectangle(0, 0, swordFrameWidth, swordSprite.Height);
             this.currentFrame = 0;
             this.timeSinceLastFrameChange = 0.0f;
@@ -109,18 +109,18 @@ namespace NinjaGuardian
             }
 
 
-            switch ((int)ninjaUpdate.State)
+            switch (ninjaUpdate.State)
             {
-                case (int)NinjaState.Land:
-                case (int)NinjaState.Jump:
-                case (int)NinjaState.Fall:
-                case (int)NinjaState.Dead:
+                case NinjaState.Land:
+                case NinjaState.Jump:
+                case NinjaState.Fall:
+                case NinjaState.Dead:
                     currentFrame = (int)ninjaUpdate.State;
                     break;
-                case (int)NinjaState.Start:
+                case NinjaState.Start:
                     currentFrame = 0;
                     break;
-                case (int)NinjaState.Running:
+                case NinjaState.Running:
                     ninjaRunTimer += (float)gameTime.ElapsedGameTime.TotalSeconds;
                     if (ninjaRunTimer > 1)
                     {
@@ -128,10 +128,10 @@ namespace NinjaGuardian
                     }
                     currentFrame = (int)(ninjaRunTimer * 10) % 4;
                     break;
-                case (int)NinjaState.Finish:
+                case NinjaState.Finish:
                     currentFrame = 1;
                     break;
-                case (int)NinjaState.Attack:
+                case NinjaState.Attack:
                     timeSinceLastFrameChange += secPassed;
                     if (timeSinceLastFrameChange >= SECONDS_PER_FRAME)
                     {
@@ -219,15 +219,15 @@ namespace NinjaGuardian
             }
             if (owner.AbsoloutePosition.Y < -32)
             {
-                if ((int)ninjaUpdate.State == (int)NinjaState.Start || (int)ninjaUpdate.State == (int)NinjaState.Running)
+                if (ninjaUpdate.State == NinjaState.Start || ninjaUpdate.State == NinjaState.Running)
                 {
                     Globals.SpriteBatch.Draw(ninjaOffscreenUp, new Vector2(owner.AbsoloutePosition.X, 144), null, blendColorAlpha,
                         0, ninjaOffscreenOrigin, 1f, SpriteEffects.None, 0);
                 }
             }
-            else if (owner.AbsoloutePosition.Y > 720)
+            else if (owner.AbsoloutePosition.Y > Globals.SCREEN_HEIGHT)
             {
-                if ((int)ninjaUpdate.State == (int)NinjaState.Start || (int)ninjaUpdate.State == (int)NinjaState.Running)
+                if (ninjaUpdate.State == NinjaState.Start || ninjaUpdate.State == NinjaState.Running)
                 {
                     Globals.SpriteBatch.Draw(ninjaOffscreenDown, new Vector2(owner.AbsoloutePosition.X, 618), null, blendColorAlpha,
                         0, ninjaOffscreenOrigin, 1f, SpriteEffects.None, 0);

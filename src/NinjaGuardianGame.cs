@@ -47,8 +47,8 @@ namespace NinjaGuardian
             Globals.Input = input;
             
             graphics = new GraphicsDeviceManager(this);
-            graphics.PreferredBackBufferHeight = 720;
-            graphics.PreferredBackBufferWidth = 1280;
+            graphics.PreferredBackBufferHeight = Globals.SCREEN_HEIGHT;
+            graphics.PreferredBackBufferWidth = Globals.SCREEN_WIDTH;
             graphics.SynchronizeWithVerticalRetrace = true;
             graphics.IsFullScreen = true;
             IsFixedTimeStep = true;

@@ -59,7 +59,7 @@ namespace NinjaGuardian
             }
             else
             {
-                owner.Position = new Vector2(RUN_SPEED, -848);
+                owner.Position = new Vector2(200.0f, -848);
             }
             owner.Parent.Position = LEVEL_START_POSITION[(int)Globals.LevelDirection];
             moveTowards = owner.PositionX;
@@ -323,9 +323,9 @@ namespace NinjaGuardian
                 owner.PositionY = 0.0f;
                 ninjaState = NinjaState.Dead;
 
-                float damping = 0.5f * Math.Min(1f, ScoreKeeper.HighestHeight / 6000.0f);
-                float smallDamping = 0.25f * Math.Min(1f, ScoreKeeper.HighestHeight / 6000.0f);
-                Globals.Input.VibrateController(0.5f + damping, 0.5f + damping, 0.325f + smallDamping);
+                float extraStrength = 0.5f * Math.Min(1f, ScoreKeeper.HighestHeight / 6000.0f);
+                float extraDuration = 0.25f * Math.Min(1f, ScoreKeeper.HighestHeight / 6000.0f);
+                Globals.Input.VibrateController(0.5f + extraStrength, 0.5f + extraStrength, 0.325f + extraDuration);
 
                 ObjectFactory.ShowMessage(DisplayText.FinishLevel);
 
@@ -365,7 +365,7 @@ namespace NinjaGuardian
                     owner.PositionX = MathHelper.Clamp(owner.PositionX +
                         hSpeed * (float)gameTime.ElapsedGameTime.TotalSeconds * NINJA_SPEED, 0.0f, 368.0f);
                     owner.PositionY += vSpeed * (float)gameTime.ElapsedGameTime.TotalSeconds;
-                    ScoreKeeper.UpdateHighestJumpDistance(-owner.PositionY);
+                    ScoreKeeper.UpdateHighestHeight(-owner.PositionY);
                     break;
                 case LevelDirection.Left:
                 case LevelDirection.Right:
@@ -400,7 +400,7 @@ namespace NinjaGuardian
         {
             if (ninjaState != NinjaState.Start && ninjaState != NinjaState.Finish && ninjaState != NinjaState.Dead)
             {
-                switch ((MessageInfo)message.MessageInfo)
+                switch (message.MessageInfo)
                 {
                     case MessageInfo.SlowdownProjectileCollideWithNinja:
                         break;
@@ -488,8 +488,7 @@ namespace NinjaGuardian
                                 }
                                 else if (m is EllipticalMovement)
                                 {
-                                    SceneItem demonLord = Globals.DemonLord;
-                                    if (demonLord != null)
+                                    if (Globals.DemonLord != null)
                                     {
                                         if (Globals.GetDemonLordUpdate().Stunned)
                                         {

@@ -8,7 +8,7 @@ namespace NinjaGuardian
 {
     public static class ObjectFactory
     {
-        private const float RADICAL_EDWARD = 1.73205080757f;
+        private const float SQRT_THREE = 1.73205080757f;
 
         #region Platforms
         public static SceneItem CreatePlatform(Vector2 position, PlatformType platformType)
@@ -156,7 +156,7 @@ namespace NinjaGuardian
                         if (platform.PositionX < centerScreen)
                         {
                             direction.X *= -1;
-                            platform.PositionX = 400;
+                            platform.PositionX = Globals.VERTICAL_LEVEL_WIDTH;
                         }
                         else
                         {
@@ -725,11 +725,11 @@ namespace NinjaGuardian
                     {
                         if (projectile.PositionX > 200)
                         {
-                            projectile.AttachModule(new GravityUpdate(projectile, new Vector2(-(1.0f + (float)Globals.Random.NextDouble() * 2.0f), -RADICAL_EDWARD), 200, 80, false));
+                            projectile.AttachModule(new GravityUpdate(projectile, new Vector2(-(1.0f + (float)Globals.Random.NextDouble() * 2.0f), -SQRT_THREE), 200, 80, false));
                         }
                         else
                         {
-                            projectile.AttachModule(new GravityUpdate(projectile, new Vector2(1.0f + (float)Globals.Random.NextDouble() * 2.0f, -RADICAL_EDWARD), 200, 80, false));
+                            projectile.AttachModule(new GravityUpdate(projectile, new Vector2(1.0f + (float)Globals.Random.NextDouble() * 2.0f, -SQRT_THREE), 200, 80, false));
                         }
                         projectile.AttachModule(new DrawModule(projectile, Globals.Content.Load<Texture2D>("Textures\\boss_flame")));
                         projectile.DrawModule.Scale = new Vector2(1.0f / 2.0f);
@@ -2248,13 +2248,13 @@ namespace NinjaGuardian
             ninja.AttachModule(new NinjaCreditsUpdate(ninja, 700f, 1, 1, Room.EndingThree));
             room.AddChild(ninja);
 
-            SceneItem treeBackground = new SceneItem(Globals.Game, Vector2.Zero);
-            treeBackground.AttachModule(new EndingTwoBackgroundDraw(treeBackground, Globals.Content.Load<Texture2D>("Textures\\bkg_clouds"), 0.75f, false, false));
-            room.AddChild(treeBackground);
+            SceneItem castleBackground = new SceneItem(Globals.Game, Vector2.Zero);
+            castleBackground.AttachModule(new EndingTwoBackgroundDraw(castleBackground, Globals.Content.Load<Texture2D>("Textures\\bkg_clouds"), 0.75f, false, false));
+            room.AddChild(castleBackground);
 
-            SceneItem treeForeground = new SceneItem(Globals.Game, Vector2.Zero);
-            treeForeground.AttachModule(new EndingTwoBackgroundDraw(treeForeground, Globals.Content.Load<Texture2D>("Textures\\scenery_castle"), 0.75f, true, true));
-            room.AddChild(treeForeground);
+            SceneItem castleForeground = new SceneItem(Globals.Game, Vector2.Zero);
+            castleForeground.AttachModule(new EndingTwoBackgroundDraw(castleForeground, Globals.Content.Load<Texture2D>("Textures\\scenery_castle"), 0.75f, true, true));
+            room.AddChild(castleForeground);
 
             return room;
         }
@@ -2537,7 +2537,7 @@ namespace NinjaGuardian
 
         public static SceneItem CreateRightSideBar()
         {
-            SceneItem rightSideBar = new SceneItem(Globals.Game, new Vector2(840, 0));
+            SceneItem rightSideBar = new SceneItem(Globals.Game, new Vector2(Globals.VERTICAL_LEVEL_RIGHT_SIDE, 0));
             rightSideBar.AttachModule(new SideBarDraw(rightSideBar, true));
             rightSideBar.DrawModule.Depth = 0.14f;
             rightSideBar.Tag = new string("rightSideBar".ToCharArray());

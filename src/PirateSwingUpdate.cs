@@ -49,8 +49,8 @@ namespace NinjaGuardian
         {
             owner.Rotation += speed * (float)gameTime.ElapsedGameTime.TotalSeconds * direction;
 
-            Vector3 temp = Vector3.Transform(Vector3.UnitY * 900, Matrix.CreateRotationZ(MathHelper.ToRadians(owner.Rotation)));
-            pirate.Position = owner.Position + new Vector2(temp.X, temp.Y);
+            Vector3 swingOffset = Vector3.Transform(Vector3.UnitY * 900, Matrix.CreateRotationZ(MathHelper.ToRadians(owner.Rotation)));
+            pirate.Position = owner.Position + new Vector2(swingOffset.X, swingOffset.Y);
 
             if (owner.Rotation > 45.0f && owner.Rotation < 315.0f)
             {

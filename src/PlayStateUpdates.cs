@@ -25,26 +25,26 @@ namespace NinjaGuardian
                 {
                     tutorialStage = 1;
 
-                    SceneItem temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(0, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(40, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(80, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(120, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(160, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(200, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(240, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(280, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(320, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(360, -32);
+                    SceneItem fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(0, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(40, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(80, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(120, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(160, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(200, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(240, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(280, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(320, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(360, -32);
                 }
             }
             else if (tutorialStage == 1)
@@ -53,26 +53,26 @@ namespace NinjaGuardian
                 {
                     tutorialStage = 2;
 
-                    SceneItem temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(0, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(40, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(80, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(120, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(160, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(200, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(240, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(280, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(320, -32);
-                    temp = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
-                    temp.AbsoloutePosition = new Vector2(360, -32);
+                    SceneItem fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(0, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(40, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(80, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(120, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(160, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(200, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(240, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(280, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(320, -32);
+                    fireball = ObjectFactory.CreateProjectile(ProjectileType.FireBall);
+                    fireball.AbsoloutePosition = new Vector2(360, -32);
                 }
             }
         }
@@ -130,7 +130,7 @@ namespace NinjaGuardian
             for (i = 0; i < numberOfButtons; i++)
             {
                 buttons[i].DrawModule.Sprite = topLevelButtons[i];
-                buttons[i].Position = menuCenter + buttonPadding * (float)i;
+                buttons[i].Position = menuCenter + buttonPadding * i;
                 if (i == 0)
                     ((ButtonDraw)buttons[i].DrawModule).CurrentFrame = 1;
                 else
@@ -158,7 +158,7 @@ namespace NinjaGuardian
             for (i = 0; i < numberOfButtons; i++)
             {
                 buttons[i].DrawModule.Sprite = optionsMenuButtons[i];
-                buttons[i].Position = menuCenter + buttonPadding * (float)i;
+                buttons[i].Position = menuCenter + buttonPadding * i;
                 if (i == 0)
                     ((ButtonDraw)buttons[i].DrawModule).CurrentFrame = 1;
                 else
@@ -368,12 +368,12 @@ namespace NinjaGuardian
                         case 0:
                         case 3:
                             SetupVolumeMenu();
-                            ((VolumeSliderDraw)volumeSlider.DrawModule).VolumeType = 0;
+                            ((VolumeSliderDraw)volumeSlider.DrawModule).VolumeType = VolumeType.Music;
                             break;
                         case 1:
                         case 4:
                             SetupVolumeMenu();
-                            ((VolumeSliderDraw)volumeSlider.DrawModule).VolumeType = 1;
+                            ((VolumeSliderDraw)volumeSlider.DrawModule).VolumeType = VolumeType.Sound;
                             break;
                         case 2:
                         case 5:
@@ -431,8 +431,8 @@ namespace NinjaGuardian
                 float angle = MathHelper.ToRadians((-i - phase) * -12);
                 buttons[pos].PositionX = menuCenter.X + 250 * (float)Math.Cos(angle);
                 buttons[pos].PositionY = menuCenter.Y + 300 * (float)Math.Sin(angle);
-                ((ButtonDraw)buttons[pos].DrawModule).Scale = Vector2.One * (float)Math.Max(1 - progress / 3, 0);
-                ((ButtonDraw)buttons[pos].DrawModule).Alpha = (byte)(255 * (float)Math.Max(1 - progress / 3, 0));
+                ((ButtonDraw)buttons[pos].DrawModule).Scale = Vector2.One * Math.Max(1 - progress / 3, 0);
+                ((ButtonDraw)buttons[pos].DrawModule).Alpha = (byte)(255 * Math.Max(1 - progress / 3, 0));
             }
         }
 

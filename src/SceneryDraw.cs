@@ -20,7 +20,7 @@ namespace NinjaGuardian
         {
             positionToDraw = owner.Position;
             Depth = .99f;
-            numberOfTiles = 720 / sprite.Height + 2;
+            numberOfTiles = Globals.SCREEN_HEIGHT / sprite.Height + 2;
             this.movementRate = MathHelper.Clamp(movementRate, 0, 1);
             this.numberOfImages = numberOfImages;
             image = new int[numberOfTiles];
@@ -44,7 +44,7 @@ namespace NinjaGuardian
                 float nPosition;
                 if (-Globals.Ninja.PositionY < Globals.LevelLength)
                 {
-                    nPosition = (float)Globals.Ninja.PositionY;
+                    nPosition = Globals.Ninja.PositionY;
                 }
                 else
                 {

@@ -75,7 +75,7 @@ namespace NinjaGuardian
         }
 
         //Update the highest you are in the level
-        public static void UpdateHighestJumpDistance(float possibleHighest)
+        public static void UpdateHighestHeight(float possibleHighest)
         {
             if (possibleHighest > highestHeight)
             {

@@ -84,7 +84,7 @@ namespace NinjaGuardian {
 				fade = false;
 			}
 			under = Globals.Content.Load<Texture2D>("Textures//load_screen");
-			rightSidePos = new Vector2(840, 0);
+			rightSidePos = new Vector2(Globals.VERTICAL_LEVEL_RIGHT_SIDE, 0);
 			this.fadeTime = fadeTime;
 		}
 

@@ -19,7 +19,7 @@ namespace NinjaGuardian
 			frame = new Rectangle(0, 0, sprite.Width, sprite.Height);
 			blendColorAlpha = new Color(Color.White, (byte)125);
 			
-			numberOfTiles = 720/sprite.Height + 1;
+			numberOfTiles = Globals.SCREEN_HEIGHT/sprite.Height + 1;
 			this.movementRate = MathHelper.Clamp(movementRate, 0, 1);
 			waterfallOffset = 0;
 		}
@@ -36,7 +36,7 @@ namespace NinjaGuardian
 				float beginningPosition;
 				if((-Globals.Ninja.PositionY) < Globals.LevelLength)
 				{
-					beginningPosition = (float)Globals.Ninja.PositionY;
+					beginningPosition = Globals.Ninja.PositionY;
 				}
 				else
 				{
