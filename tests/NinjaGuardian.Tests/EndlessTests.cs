@@ -10,7 +10,7 @@ using Xunit;
 namespace NinjaGuardian.Tests
 {
     /// <summary>
-    /// The endless jobs, played from the level's room (or the main menu for the locks): climbing, the fade, the leaderboard and back, the pirates.
+    /// The endless levels, played from the level's room (or the main menu for the locks): climbing, the fade, the leaderboard and back, the pirates.
     /// </summary>
     public class EndlessTests
     {

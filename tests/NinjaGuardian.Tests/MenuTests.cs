@@ -8,7 +8,7 @@ using Xunit;
 namespace NinjaGuardian.Tests
 {
     /// <summary>
-    /// The menu jobs, played with the controller from the main menu.
+    /// The menus, played with the controller from the main menu.
     /// </summary>
     public class MenuTests
     {

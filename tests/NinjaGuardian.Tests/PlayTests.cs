@@ -7,7 +7,7 @@ using Xunit;
 namespace NinjaGuardian.Tests
 {
     /// <summary>
-    /// The playing jobs, played through the controller: the ninja's controls, the tutorial, the arcade levels
+    /// The levels, played through the controller: the ninja's controls, the tutorial, the arcade levels
     /// and bosses, the endings, the pause menu and the high-score entry.
     /// </summary>
     public class PlayTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace NinjaGuardian.Tests
 {
     /// <summary>
-    /// The start-up job, from new NinjaGuardianGame() as Program makes it.
+    /// The start-up, from new NinjaGuardianGame() as Program makes it.
     /// </summary>
     public class StartUpTests
     {
