@@ -10,10 +10,6 @@ namespace NinjaGuardian
 
         public override void ReceiveMessage(Message message)
         {
-            object messageInfo;
-
-            messageInfo = message.MessageInfo;
-
             message.Destroy();
         }
     }

@@ -24,9 +24,9 @@ namespace NinjaGuardian
 		public override void Draw(GameTime gameTime)
 		{
 			
-			Vector2 toHead = Vector2.Normalize(Globals.Ninja.AbsoloutePosition-headPosition);
+			Vector2 toNinja = Vector2.Normalize(Globals.Ninja.AbsoloutePosition-headPosition);
 			Vector2 toNeck = Vector2.Normalize(headPosition-neckPosition);
-			headOffset = Slerp(toHead, -toNeck, Vector2.Dot(toHead, toNeck));
+			headOffset = Slerp(toNinja, -toNeck, Vector2.Dot(toNinja, toNeck));
 			headOffset = Vector2.Normalize(headOffset)*200;
 			for(int k = 0; k < 7; k++)
 			{
@@ -58,9 +58,9 @@ namespace NinjaGuardian
 		{
 			List<Vector3> spine = new List<Vector3>();
 			owner.DrawSceneItem = false;
-			Vector2 toHead = Vector2.Normalize(Globals.Ninja.AbsoloutePosition-headPosition);
+			Vector2 toNinja = Vector2.Normalize(Globals.Ninja.AbsoloutePosition-headPosition);
 			Vector2 toNeck = Vector2.Normalize(headPosition-neckPosition);
-			headOffset = Slerp(toHead, -toNeck, Vector2.Dot(toHead, toNeck));
+			headOffset = Slerp(toNinja, -toNeck, Vector2.Dot(toNinja, toNeck));
 			headOffset = Vector2.Normalize(headOffset)*200;
 			for(int k = 0; k < 7; k++)
 			{
