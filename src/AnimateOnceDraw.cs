@@ -38,7 +38,7 @@ namespace NinjaGuardian
                 }
             }
 
-            Globals.SpriteBatch.Draw(sprite, owner.AbsoloutePosition, frame, blendColorAlpha, owner.AbsolouteRotation, spriteOrigin, scale, mirroring, depth);
+            Globals.SpriteBatch.Draw(sprite, owner.AbsoloutePosition, frame, blendColorAlpha, MathHelper.ToRadians(owner.AbsolouteRotation), spriteOrigin, scale, mirroring, depth);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace NinjaGuardian
 
         public override void Draw(GameTime gameTime)
         {
-            Globals.SpriteBatch.Draw(sprite, owner.AbsoloutePosition, this.frame, blendColorAlpha, owner.AbsolouteRotation,
+            Globals.SpriteBatch.Draw(sprite, owner.AbsoloutePosition, this.frame, blendColorAlpha, MathHelper.ToRadians(owner.AbsolouteRotation),
                                       spriteOrigin, scale, mirroring, depth);
         }
 

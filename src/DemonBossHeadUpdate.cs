@@ -54,9 +54,9 @@ namespace NinjaGuardian {
 			this.numberOfPoints = numberOfPoints;
 			this.rotateClockwise = rotateClockwise;
 			if (rotateClockwise)
-				deltaTheta = -360 / numberOfPoints;
+				deltaTheta = -360.0f / numberOfPoints;
 			else
-				deltaTheta = 360 / numberOfPoints;
+				deltaTheta = 360.0f / numberOfPoints;
 			this.minRadius = minRadius;
 			this.range = range;
 			this.speed = speed;

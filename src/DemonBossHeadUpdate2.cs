@@ -78,9 +78,9 @@ namespace NinjaGuardian
             this.numberOfPoints = numberOfPoints;
             this.rotateClockwise = rotateClockwise;
             if (rotateClockwise == true)
-                this.deltaTheta = -360 / numberOfPoints;
+                this.deltaTheta = -360.0f / numberOfPoints;
             else
-                this.deltaTheta = 360 / numberOfPoints;
+                this.deltaTheta = 360.0f / numberOfPoints;
             this.minRadius = minRadius;
             this.range = range;
             this.speed = speed;

@@ -871,7 +871,7 @@ namespace NinjaGuardian
             }
             else if (newPosition >= rightLimit)
             {
-                deltaHorizontal = newPosition - owner.PositionX;
+                deltaHorizontal = owner.PositionX - newPosition;
                 horizontalDirection = -1;
             }
             MoveDemonHorizontal(deltaHorizontal);

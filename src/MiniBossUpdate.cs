@@ -232,12 +232,12 @@ namespace NinjaGuardian
                         owner.PositionX += 32;
                         owner.PositionY += 32;
 
-                        leftWing.AttachModule(new GravityUpdate(leftWing, new Vector2(owner.PositionX - Globals.Ninja.PositionX + 40, owner.PositionY - Globals.Ninja.PositionY - 8), 100, 50, false));
+                        leftWing.AttachModule(new GravityUpdate(leftWing, new Vector2(owner.PositionX - Globals.Ninja.PositionX - 8, owner.PositionY - Globals.Ninja.PositionY - 8), 100, 50, false));
                         leftWing.DrawModule.SpriteOrigin = new Vector2(16, 16);
                         leftWing.PositionX += 16;
                         leftWing.PositionY += 16;
 
-                        rightWing.AttachModule(new GravityUpdate(rightWing, new Vector2(owner.PositionX - Globals.Ninja.PositionX - 8, owner.PositionY - Globals.Ninja.PositionY - 8), 100, 50, false));
+                        rightWing.AttachModule(new GravityUpdate(rightWing, new Vector2(owner.PositionX - Globals.Ninja.PositionX + 40, owner.PositionY - Globals.Ninja.PositionY - 8), 100, 50, false));
                         rightWing.DrawModule.SpriteOrigin = new Vector2(16, 16);
                         rightWing.PositionX += 16;
                         rightWing.PositionY += 16;

@@ -52,7 +52,7 @@ namespace NinjaGuardian
                     this.path.Points[(this.currentWaypoint + 2) % this.path.Length], this.position);
             }
 
-            this.owner.Position = relativePosition;
+            this.owner.Position = relativePosition + this.pathPosition;
         }
     }
 }

@@ -230,7 +230,7 @@ namespace NinjaGuardian
             get { return rotation; }
             set
             {
-                rotation = value;
+                rotation = value % 360;
 
                 rotation = rotation < 0 ? rotation + 360 : rotation;
                 rotation = rotation > 360 ? rotation - 360 : rotation;
@@ -371,7 +371,7 @@ namespace NinjaGuardian
 
                 for (int i = children.Count - 1; i >= 0 && !destroyed; i--)
                 {
-                    if (i > children.Count)
+                    if (i >= children.Count)
                         i = children.Count - 1;
 
                     children[i].Update(gameTime);

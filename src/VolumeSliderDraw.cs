@@ -56,7 +56,7 @@ namespace NinjaGuardian
             }
 
             Globals.SpriteBatch.Draw(sprite, owner.AbsoloutePosition, null, blendColorAlpha, 
-                owner.AbsolouteRotation, spriteOrigin, scale, mirroring, depth);
+                MathHelper.ToRadians(owner.AbsolouteRotation), spriteOrigin, scale, mirroring, depth);
             Globals.SpriteBatch.Draw(slider, sliderPos, frame, blendColorAlpha, 0.0f, Vector2.Zero,
                 scale, mirroring, depth - 0.01f);
 
