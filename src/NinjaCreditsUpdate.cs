@@ -48,6 +48,14 @@ namespace NinjaGuardian
                         currentState = 2;
                     }
                     break;
+                case 2:
+                    timer += seconds;
+                    if (timer >= timeAfterDescent)
+                    {
+                        currentState = 3;
+                        StateService.TransitionRoom(nextRoom);
+                    }
+                    break;
             }
         }
     }

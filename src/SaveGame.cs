@@ -53,9 +53,9 @@ namespace NinjaGuardian
                 try
                 {
                     //start the save process
-                    StorageContainer container = Globals.XBoxStorage.OpenContainer("NinjaGuardian");
+                    using StorageContainer container = Globals.XBoxStorage.OpenContainer("NinjaGuardian");
                     string filename = System.IO.Path.Combine(container.Path, "ninjasave.sav");
-                    FileStream file = File.Open(filename, FileMode.Create, FileAccess.ReadWrite);
+                    using FileStream file = File.Open(filename, FileMode.Create, FileAccess.ReadWrite);
 
                     //serialize the xml file
                     XmlSerializer ser = new XmlSerializer(typeof(SaveGame));
@@ -114,12 +114,12 @@ namespace NinjaGuardian
                 //if it does exist, deserialize it
                 try
                 {
-                    StorageContainer container = Globals.XBoxStorage.OpenContainer("NinjaGuardian");
+                    using StorageContainer container = Globals.XBoxStorage.OpenContainer("NinjaGuardian");
 
                     //find the save file
                     string filename = System.IO.Path.Combine(container.Path, "ninjasave.sav");
 
-                    FileStream file = File.Open(filename, FileMode.Open, FileAccess.Read);
+                    using FileStream file = File.Open(filename, FileMode.Open, FileAccess.Read);
                     XmlSerializer ser = new XmlSerializer(typeof(SaveGame));
                     SaveGame save = (SaveGame)ser.Deserialize(file);
                     file.Close();
