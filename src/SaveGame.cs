@@ -60,8 +60,6 @@ namespace NinjaGuardian
                     //serialize the xml file
                     XmlSerializer ser = new XmlSerializer(typeof(SaveGame));
                     ser.Serialize(file, this);
-                    file.Close();
-                    container.Dispose();
                     return 1;
                 }
                 catch { return 0; }
@@ -122,8 +120,6 @@ namespace NinjaGuardian
                     using FileStream file = File.Open(filename, FileMode.Open, FileAccess.Read);
                     XmlSerializer ser = new XmlSerializer(typeof(SaveGame));
                     SaveGame save = (SaveGame)ser.Deserialize(file);
-                    file.Close();
-                    container.Dispose();
                     return save;
                 }
                 catch { return null; }

@@ -233,7 +233,6 @@ namespace NinjaGuardian
                 rotation = value % 360;
 
                 rotation = rotation < 0 ? rotation + 360 : rotation;
-                rotation = rotation > 360 ? rotation - 360 : rotation;
             }
         }
 
